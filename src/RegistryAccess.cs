@@ -1,0 +1,54 @@
+using Microsoft.Win32;
+
+namespace PainterBeta
+{
+    public class RegistryAccess
+    {
+        private const string SOFTWARE_KEY = "Software";
+        private const string COMPANY_NAME = "Brightmoor";
+        private const string APPLICATION_NAME = "GFP";
+
+        public static string GetStringRegistryValue(string key, string defaultValue)
+        {
+            // OpenSubKey on Software returns null if it cannot be opened, and the chained call
+            // would then throw NullReferenceException.
+            RegistryKey companyKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, false).OpenSubKey(COMPANY_NAME, false);
+            if (companyKey != null)
+            {
+                // Opened writable although only read; a missing application key falls through to
+                // the default.
+                RegistryKey applicationKey = companyKey.OpenSubKey(APPLICATION_NAME, true);
+                if (applicationKey != null)
+                {
+                    // Scanning value names distinguishes an absent value from a present one; the
+                    // cast throws if the stored value is not a string.
+                    foreach (string valueKey in applicationKey.GetValueNames())
+                    {
+                        if (valueKey == key)
+                        {
+                            return (string)applicationKey.GetValue(key);
+                        }
+                    }
+                }
+            }
+            
+            return defaultValue;
+        }
+
+        public static void SetStringRegistryValue(string key,string stringValue)
+        {
+            RegistryKey swKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, true);
+            // CreateSubKey opens the key if it exists, so repeated saves reuse the same company
+            // and application keys.
+            RegistryKey companyKey = swKey.CreateSubKey(COMPANY_NAME);
+            if (companyKey != null)
+            {
+                RegistryKey appKey = companyKey.CreateSubKey(APPLICATION_NAME);
+                if (appKey != null)
+                {
+                    appKey.SetValue(key, stringValue);
+                }
+            }
+        }
+    }
+}
