@@ -564,12 +564,49 @@ namespace PainterBeta
 		}
 
 		/// <summary>
+		/// Runs in both constructors, after mom is set. ParentForm raises documentCount only
+		/// after the constructor returns, so this canvas is number documentCount + 1, the number
+		/// its title and its temp folder carry. The pen starts in the palette's selected colour;
+		/// Activated sets it again from the palette.
+		/// </summary>
+		private void SetUp()
+		{
+			msg = new Message();
+			mh = new MenuHandler();
+			ak = new AssistKid();
+			if(mom.selectedRadio != null)
+			{
+				this.Color1 = mom.selectedRadio.BackColor;
+			}
+			draw = new Drawing(this.Color1);
+			DrawType = DrawStuff.Nothing;
+
+			tempArray = new ArrayList();
+			curvePoints = new ArrayList();
+			polygonPoints = new ArrayList();
+			polyDrawPoints = new ArrayList();
+			tempCount = 0;
+			curIndex = 0;
+			pointCount = 0;
+			pointSpace = 4;
+
+			monitorWidth = mom.monitorSize.Width;
+			monitorHeight = mom.monitorSize.Height;
+
+			this.DocId = PainterBeta.ParentForm.documentCount + 1;
+			CreateTemp(PainterBeta.ParentForm.tempFolderPath);
+			SetStyles();
+		}
+
+		/// <summary>
 		/// Each document gets its own folder, for example temp + "Temp3\" for DocId 3, so the temp
 		/// names of two canvases never collide.
 		/// </summary>
 		private void CreateTemp(string temp)
 		{
-			TempPath = temp + "Temp" + this.DocId + @"\";
+			// Mended: under Mono a fixed @"\" reached libgdiplus as part of the file name, so each
+			// temp image was written where Image.FromFile could not find it. Windows still gets "\".
+			TempPath = temp + "Temp" + this.DocId + System.IO.Path.DirectorySeparatorChar;
 			if(!ak.CreateTemp(TempPath))
 			{
 				msg.Setup("You must change file permissions for this program to be able to function. See your Administrator. ",false);
@@ -834,6 +871,20 @@ namespace PainterBeta
 			CanvasX = 0;
 			CanvasY = 0;
 		}
+
+		/// <summary>
+		/// Builds the blank canvas from the size and colour NewCanvasBmp stored. The bitmap keeps
+		/// an alpha channel, so a transparent background stays transparent when
+		/// ParentForm.CreateFileFromNewBmp writes it as PNG.
+		/// </summary>
+		private void setBmp()
+		{
+			NewBmpDispose();
+			NewBmp = new Bitmap(userWidth, userHeight, PixelFormat.Format32bppArgb);
+			Graphics gBmp = Graphics.FromImage(NewBmp);
+			gBmp.Clear(BgColor);
+			gBmp.Dispose();
+		}
 		
 		/// <summary>
 		/// NewBmp must be set, or the call fails and returns false. A failed load inside
@@ -897,6 +948,114 @@ namespace PainterBeta
 
 
 		#region Mouse Down Events
+		/// <summary>
+		/// e.X and e.Y are client coordinates; SetMouseToCanvas turns them into image
+		/// coordinates. A press outside the image starts nothing and empties startPoint, so
+		/// ChildForm_MouseUp draws nothing. Inside it, a colour match puts drawing aside in
+		/// tempDrawing (SetColorMatch gives it back), a pending copy turns into a paste, and a
+		/// drawing tool starts: mouseDown goes up and newBmp holds the image behind the preview
+		/// that OnPaint draws. Curves keep the press as their first point, an arc starts its
+		/// rectangle there, and a polygon either starts anew (drawPolygon false) or gets a new
+		/// corner that follows the pointer until release.
+		/// </summary>
+		private void ChildForm_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			SetMouseToCanvas(e.X, e.Y);
+			canvasContains = canvas.Contains(MousePoint);
+			if(e.Button == MouseButtons.Left)
+			{
+				if(!canvasContains)
+				{
+					startPoint = Point.Empty;
+					return;
+				}
+
+				if(isColorMatch)
+				{
+					tempDrawing = drawing;
+					drawing = false;
+				}
+
+				if(mom.isPaste && DrawType == DrawStuff.DrawCopy)
+				{
+					isPaste = true;
+				}
+
+				startPoint = MousePoint;
+				tempPoint = MousePoint;
+				pointCount = 0;
+
+				if(drawing || isPaste)
+				{
+					if(DrawType == DrawStuff.Curve || DrawType == DrawStuff.ClosedCurveOut || DrawType == DrawStuff.ClosedCurveFill)
+					{
+						curvePoints.Clear();
+						curvePoints.Add(MousePoint);
+					}
+					else if(DrawType == DrawStuff.Arc)
+					{
+						arcStart = MousePoint;
+						arcCheck = MousePoint;
+						arcPointCount = 0;
+						arcRect = new RectangleF(MouseX, MouseY, 0, 0);
+					}
+					else if(DrawType == DrawStuff.PolygonOut || DrawType == DrawStuff.PolygonFill)
+					{
+						if(!drawPolygon)
+						{
+							polyDrawPoints.Clear();
+							polygonPoints.Clear();
+						}
+						polyDrawPoints.Add(MousePoint);
+					}
+
+					mouseDown = true;
+					RefreshBackground();
+					Invalidate();
+					Update();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Follows the pointer in image coordinates. While the button is down, tempPoint takes
+		/// each point inside the image (a crop selection never leaves it), pointCount counts the
+		/// moves so the curves keep every pointSpace-th point, the arc's rectangle grows to hold
+		/// the path (arcCheck, a few moves in, tells which way it turns), and the preview is
+		/// painted at once so each move adds its piece to a freehand or curve path.
+		/// </summary>
+		private void ChildForm_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			SetMouseToCanvas(e.X, e.Y);
+			canvasContains = canvas.Contains(MousePoint);
+			if(mouseDown)
+			{
+				if(canvasContains)
+				{
+					tempPoint = MousePoint;
+				}
+				pointCount++;
+
+				if(DrawType == DrawStuff.Arc)
+				{
+					arcPointCount++;
+					if(arcPointCount == pointSpace)
+					{
+						arcCheck = tempPoint;
+					}
+					arcRect = RectangleF.Union(arcRect, new RectangleF(tempPoint.X, tempPoint.Y, 0, 0));
+				}
+
+				Invalidate();
+				Update();
+
+				if(pointCount >= pointSpace)
+				{
+					pointCount = 0;
+				}
+			}
+		}
+
 		private void ChildForm_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			//reset booleans and counter after each line
@@ -997,6 +1156,9 @@ namespace PainterBeta
 			{
 				newBmp = new Bitmap(cB, canvas.Width, canvas.Height);
 			}
+			// Mended: cB was never released, so the temp file stayed locked and a later Undo
+			// could not delete it.
+			cB.Dispose();
 			ResetAutoScroll();
 		}
 
@@ -1567,6 +1729,111 @@ namespace PainterBeta
 				GraphicsPathDispose();
 			}
 
+		}
+
+		/// <summary>
+		/// The arc lies on the ellipse that fits arcRect, the rectangle the drag has covered
+		/// (MouseDown starts it at arcStart, MouseMove grows it). It starts in the direction of
+		/// arcStart seen from arcCenter and ends in the direction of the pointer. Each direction
+		/// is a right triangle from the centre: its sides along X and Y give the tangent, the
+		/// arc tangent gives the angle within the quarter, and the quarter rectangle holding the
+		/// point turns it into degrees clockwise from the X axis. The arc turns the way the drag
+		/// went at arcCheck, clockwise when that can't be told. Example: arcRect (20,20,100,60),
+		/// start (20,20) and end (120,80) give a start of about 211 degrees and a sweep of about
+		/// 179, the upper right half of the ellipse.
+		/// </summary>
+		private void DrawArc(Graphics g)
+		{
+			try
+			{
+				GetPen1();
+				if(arcRect.Width < 1 || arcRect.Height < 1)
+				{
+					// A click with no drag gives no ellipse to draw on.
+					if(!mouseDown)
+					{
+						Pen1Dispose();
+						GraphicsDispose();
+					}
+					return;
+				}
+				BuildRectangles();
+
+				startTriangleXYpoint = new Point(Convert.ToInt32(arcStart.X), arcCenter.Y);
+				startTriangleSideX = Math.Abs(startTriangleXYpoint.X - arcCenter.X);
+				startTriangleSideY = Math.Abs(arcStart.Y - startTriangleXYpoint.Y);
+				startTangent = startTriangleSideY / startTriangleSideX;
+				startAngle = ArcQuarterAngle(arcStart, startTangent);
+
+				sweepTriangleXYpoint = new Point(tempPoint.X, arcCenter.Y);
+				sweepTriangleSideX = Math.Abs(sweepTriangleXYpoint.X - arcCenter.X);
+				sweepTriangleSideY = Math.Abs(tempPoint.Y - sweepTriangleXYpoint.Y);
+				sweepTangent = sweepTriangleSideY / sweepTriangleSideX;
+				double endAngle = ArcQuarterAngle(tempPoint, sweepTangent);
+
+				double checkTangent = Math.Abs(arcCheck.Y - arcCenter.Y) / Math.Abs(arcCheck.X - arcCenter.X);
+				double checkTurn = ((ArcQuarterAngle(arcCheck, checkTangent) - startAngle) % 360 + 360) % 360;
+
+				sweepAngle = ((endAngle - startAngle) % 360 + 360) % 360;
+				if(checkTurn > 180)
+				{
+					// turning counterclockwise
+					sweepAngle -= 360;
+				}
+
+				if(mouseDown)
+				{
+					g.SmoothingMode = SmoothingMode.HighSpeed;
+					g.DrawArc(pen1, arcRect, (float)startAngle, (float)sweepAngle);
+				}
+
+				if(!mouseDown)
+				{
+					g.SmoothingMode = SmoothingMode.HighQuality;
+					g.DrawArc(pen1, arcRect, (float)startAngle, (float)sweepAngle);
+					Invalidate();
+					Pen1Dispose();
+					GraphicsDispose();
+					SaveTempImage();
+					this.IsDirty = true;
+				}
+			}
+			catch(System.Exception)
+			{
+				Pen1Dispose();
+				GraphicsDispose();
+			}
+		}
+
+		/// <summary>
+		/// Turns the angle whose tangent is given (0 to 90 degrees inside a quarter) into degrees
+		/// clockwise from the X axis, from the quarter rectangle of BuildRectangles that holds
+		/// the point: lower right as is, lower left 180 minus it, upper left 180 plus it, upper
+		/// right 360 minus it. The centre itself counts as 0.
+		/// </summary>
+		private double ArcQuarterAngle(PointF p, double tangent)
+		{
+			if(double.IsNaN(tangent))
+			{
+				return 0;
+			}
+			double angle = Math.Atan(tangent) * 180.0 / Math.PI;
+			if(rectLowR.Contains(p))
+			{
+				return angle;
+			}
+			else if(rectLowL.Contains(p))
+			{
+				return 180.0 - angle;
+			}
+			else if(rectUpL.Contains(p))
+			{
+				return 180.0 + angle;
+			}
+			else
+			{
+				return 360.0 - angle;
+			}
 		}
 
 

@@ -10,9 +10,9 @@ using AgentObjects;
 namespace PainterBeta
 {
 	/// <summary>
-	/// Summary description for ConversionWizard.
+	/// Summary description for SimpleConversionWizard.
 	/// </summary>
-	public class ConversionWizard : System.Windows.Forms.Form
+	public class SimpleConversionWizard : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.PictureBox pictureBoxFile;
 		private System.Windows.Forms.Button buttonClose;
@@ -30,7 +30,7 @@ namespace PainterBeta
 		/// Builds the wizard for one image path. A path that does not exist leaves the form with no
 		/// picture and the placeholder "File Path" text.
 		/// </summary>
-		public ConversionWizard(string fname)
+		public SimpleConversionWizard(string fname)
 		{
 			InitializeComponent();
 			SetUpScreen();
@@ -82,7 +82,7 @@ namespace PainterBeta
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConversionWizard));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SimpleConversionWizard));
 			this.pictureBoxFile = new System.Windows.Forms.PictureBox();
 			this.buttonClose = new System.Windows.Forms.Button();
 			this.labelFilePath = new System.Windows.Forms.Label();

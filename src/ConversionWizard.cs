@@ -198,7 +198,6 @@ namespace PainterBeta
 			// btnConvert
 			// 
 			this.btnConvert.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnConvert.ImageIndex = 4;
 			this.btnConvert.ImageList = this.imageList1;
 			this.btnConvert.Location = new System.Drawing.Point(40, 272);
 			this.btnConvert.Name = "btnConvert";
@@ -219,7 +218,6 @@ namespace PainterBeta
 			// btnSave
 			// 
 			this.btnSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnSave.ImageIndex = 3;
 			this.btnSave.ImageList = this.imageList1;
 			this.btnSave.Location = new System.Drawing.Point(40, 336);
 			this.btnSave.Name = "btnSave";
@@ -233,7 +231,6 @@ namespace PainterBeta
 			// btnDelete
 			// 
 			this.btnDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnDelete.ImageIndex = 0;
 			this.btnDelete.ImageList = this.imageList1;
 			this.btnDelete.Location = new System.Drawing.Point(40, 376);
 			this.btnDelete.Name = "btnDelete";
@@ -279,7 +276,6 @@ namespace PainterBeta
 			// btnOK
 			// 
 			this.btnOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnOK.ImageIndex = 1;
 			this.btnOK.ImageList = this.imageList1;
 			this.btnOK.Location = new System.Drawing.Point(40, 440);
 			this.btnOK.Name = "btnOK";

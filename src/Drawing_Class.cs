@@ -226,6 +226,37 @@ namespace PainterBeta
 			this.radioStringArt.Name = "radioStringArt";
 		}
 
+		/// <summary>
+		/// Groups the radios in the order ToolSettings uses, because ParentForm copies the two
+		/// sets of arrays by position: 8 start caps, 8 end caps, 5 dash styles and 3 dash caps,
+		/// then the 8 shapes, outline, filled and string art. A new canvas draws at once with a
+		/// 2-pixel pen, the Flat/Solid codes below and a plain sans-serif font for text.
+		/// </summary>
+		void SetUp()
+		{
+			this.radioStyleArray = new System.Windows.Forms.RadioButton[]
+			{
+				this.radioStartFlat, this.radioStartSquare, this.radioStartRound, this.radioArrowAnchor,
+				this.radioDiamondAnchor, this.radioRoundAnchor, this.radioSquareAnchor, this.radioTriangle,
+				this.radioEndFlat, this.radioEndSquare, this.radioEndRound, this.radioEndArrowAnchor,
+				this.radioEndDiamond, this.radioEndRoundAnchor, this.radioEndSquareAnchor, this.radioEndTriangle,
+				this.radioDash, this.radioDashDot, this.radioDashDotDot, this.radioDot, this.radioSolid,
+				this.radioDashCapFlat, this.radioDashCapRound, this.radioDashCapTriangle
+			};
+
+			this.radioShapesArray = new System.Windows.Forms.RadioButton[]
+			{
+				this.radioFreehand, this.radioLine, this.radioCurve, this.radioArc,
+				this.radioClosedCurve, this.radioRectangle, this.radioEllipse, this.radioPolygon,
+				this.radioShapeOutline, this.radioShapeFilled,
+				this.radioStringArt
+			};
+
+			// The codes match the radios Initialize checks: Flat caps, Solid dash, Flat dash cap.
+			this.SetPen1(2.0f, 1, 1, 5, 1);
+			this.Font1 = new Font(FontFamily.GenericSansSerif, 14.0f);
+		}
+
 		//Properties
 		public HatchStyle Hstyle
 		{

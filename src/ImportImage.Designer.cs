@@ -115,7 +115,6 @@ namespace PainterBeta
             // btnCreateFolder
             // 
             this.btnCreateFolder.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.btnCreateFolder.ImageIndex = 4;
             this.btnCreateFolder.ImageList = this.imageList1;
             this.btnCreateFolder.Location = new System.Drawing.Point(16, 416);
             this.btnCreateFolder.Name = "btnCreateFolder";
@@ -156,7 +155,6 @@ namespace PainterBeta
             // btnGetSelections
             // 
             this.btnGetSelections.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnGetSelections.ImageIndex = 2;
             this.btnGetSelections.ImageList = this.imageList1;
             this.btnGetSelections.Location = new System.Drawing.Point(424, 432);
             this.btnGetSelections.Name = "btnGetSelections";
@@ -188,7 +186,6 @@ namespace PainterBeta
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnOK.ImageIndex = 5;
             this.btnOK.ImageList = this.imageList1;
             this.btnOK.Location = new System.Drawing.Point(328, 480);
             this.btnOK.Name = "btnOK";
@@ -203,7 +200,6 @@ namespace PainterBeta
             // 
             this.btnNo.DialogResult = System.Windows.Forms.DialogResult.No;
             this.btnNo.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnNo.ImageIndex = 1;
             this.btnNo.ImageList = this.imageList1;
             this.btnNo.Location = new System.Drawing.Point(424, 480);
             this.btnNo.Name = "btnNo";
@@ -218,7 +214,6 @@ namespace PainterBeta
             // label1
             // 
             this.label1.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.label1.ImageIndex = 4;
             this.label1.ImageList = this.imageList1;
             this.label1.Location = new System.Drawing.Point(16, 344);
             this.label1.Name = "label1";
@@ -231,7 +226,6 @@ namespace PainterBeta
             // 
             // lblMouseIcon
             // 
-            this.lblMouseIcon.ImageIndex = 3;
             this.lblMouseIcon.ImageList = this.imageList1;
             this.lblMouseIcon.Location = new System.Drawing.Point(480, 8);
             this.lblMouseIcon.Name = "lblMouseIcon";

@@ -308,8 +308,8 @@ namespace PainterBeta
 					Image imgSmall = img.GetThumbnailImage(80, 80, tnCallBack, IntPtr.Zero);
 					imagesList.Images.Add(imgSmall);
 					// Image.FromFile keeps the source file open until the image is disposed.
+					// imagesList keeps imgSmall.
 					img.Dispose();
-					imgSmall.Dispose();
 					ThumbCount +=1;
 					ImagesListIndex +=1;
 					Application.DoEvents();

@@ -275,7 +275,6 @@ namespace PainterBeta
             // 
             this.btnOpen.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOpen.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnOpen.ImageIndex = 0;
             this.btnOpen.ImageList = this.imageList1;
             this.btnOpen.Location = new System.Drawing.Point(288, 432);
             this.btnOpen.Name = "btnOpen";
@@ -290,7 +289,6 @@ namespace PainterBeta
             // btnCancel
             // 
             this.btnCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnCancel.ImageIndex = 1;
             this.btnCancel.ImageList = this.imageList1;
             this.btnCancel.Location = new System.Drawing.Point(432, 432);
             this.btnCancel.Name = "btnCancel";
@@ -646,9 +644,8 @@ namespace PainterBeta
                     // Size matches imagesList.ImageSize, 80 by 80.
                     Image im2 = im1.GetThumbnailImage(80, 80, tnCallBack, (IntPtr)0); 
                     imagesList.Images.Add(im2);
-                    // Both images are disposed once the thumbnail has been added to imagesList.
+                    // im1 is disposed once the thumbnail has been added; imagesList keeps im2.
                     im1.Dispose();
-                    im2.Dispose();
                     ThumbCount += 1;
                     ImagesListIndex += 1;
                     //update UI - everything but ListView

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
-using DigitalProperties;
 
 using AgentObjects;
 using AxAgentObjects;

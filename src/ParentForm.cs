@@ -14,7 +14,6 @@ using System.Xml.Serialization;
 using AgentObjects;
 using AxAgentObjects;
 using C1.Win.C1Command;
-using DigitalProperties;
 
 namespace PainterBeta
 {
@@ -499,7 +498,6 @@ namespace PainterBeta
 			// lblTransparency
 			// 
 			this.lblTransparency.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-			this.lblTransparency.ImageIndex = 33;
 			this.lblTransparency.ImageList = this.imageListIcons;
 			this.lblTransparency.Location = new System.Drawing.Point(40, 416);
 			this.lblTransparency.Name = "lblTransparency";
@@ -560,7 +558,6 @@ namespace PainterBeta
 			// btnColorChooser
 			// 
 			this.btnColorChooser.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnColorChooser.ImageIndex = 6;
 			this.btnColorChooser.ImageList = this.imageListIcons;
 			this.btnColorChooser.Location = new System.Drawing.Point(24, 41);
 			this.btnColorChooser.Name = "btnColorChooser";

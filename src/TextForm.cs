@@ -130,7 +130,6 @@ namespace PainterBeta
 			// btnFontDialog
 			// 
 			this.btnFontDialog.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnFontDialog.ImageIndex = 0;
 			this.btnFontDialog.ImageList = this.imageList1;
 			this.btnFontDialog.Location = new System.Drawing.Point(296, 48);
 			this.btnFontDialog.Name = "btnFontDialog";
@@ -146,7 +145,6 @@ namespace PainterBeta
 			// 
 			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnOK.ImageIndex = 3;
 			this.btnOK.ImageList = this.imageList1;
 			this.btnOK.Location = new System.Drawing.Point(304, 112);
 			this.btnOK.Name = "btnOK";
@@ -184,7 +182,6 @@ namespace PainterBeta
 			// btnReset
 			// 
 			this.btnReset.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnReset.ImageIndex = 2;
 			this.btnReset.ImageList = this.imageList1;
 			this.btnReset.Location = new System.Drawing.Point(40, 152);
 			this.btnReset.Name = "btnReset";
