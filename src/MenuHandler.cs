@@ -32,9 +32,9 @@ namespace PainterBeta
 			results = new ArrayList();
 			// ApplicationBase ends with a separator, so plain concatenation gives e.g. "C:\App\" +
 			// "MyDrawings\" = "C:\App\MyDrawings\".
-			defaultFolder = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString() + @"MyDrawings\";
+			defaultFolder = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString() + "MyDrawings" + Path.DirectorySeparatorChar;
 			appPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString();
-			appPathImages = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString() + @"appimages\";
+			appPathImages = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString() + "appimages" + Path.DirectorySeparatorChar;
 		}
 		
 		/// <summary>

@@ -1786,8 +1786,8 @@ namespace PainterBeta
 			// myDrawingsPath and tempFolderPath are joined by plain concatenation and rely on
 			// ApplicationBase ending in a separator; the wav paths use Path.Combine.
 			appPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase.ToString();
-			myDrawingsPath = appPath + @"MyDrawings\";
-			tempFolderPath = appPath + @"Temp\";
+			myDrawingsPath = appPath + "MyDrawings" + Path.DirectorySeparatorChar;
+			tempFolderPath = appPath + "Temp" + Path.DirectorySeparatorChar;
 			wavPath = System.IO.Path.Combine(appPath, "Wavs");
 			autodestructWav = System.IO.Path.Combine(wavPath, "1autodestruct.wav");
 			applauseWav = System.IO.Path.Combine(wavPath, "applause.wav");

@@ -136,7 +136,7 @@ namespace PainterBeta
 			this.MinimizeBox = false;
 			this.Name = "Register";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Register Grandmommy\'s Finger Painter";
 			this.ResumeLayout(false);
 

@@ -35,6 +35,15 @@ namespace PainterBeta
 			this.mom = mom;
 			this.horzResolution = horzResolution;
 			this.vertResolution = vertResolution;
+			// libgdiplus gives 0 for a bitmap file's resolution; use the screen's usual 96 dpi then
+			if (this.horzResolution <= 0)
+			{
+				this.horzResolution = 96;
+			}
+			if (this.vertResolution <= 0)
+			{
+				this.vertResolution = 96;
+			}
 			InitializeComponent();
 
 			settingUp = true;

@@ -244,9 +244,13 @@ namespace PainterBeta
 			get{return CheckedCode(21, 3);}
 		}
 
+		/// <summary>
+		/// The canvas fills with a special brush only for hatch and gradient; a solid special
+		/// brush is the plain brush in the selected colour.
+		/// </summary>
 		public bool UseAdvancedBrush
 		{
-			get{return this.checkAdvancedBrush.Checked;}
+			get{return this.checkAdvancedBrush.Checked && !this.radioSolidBrush.Checked;}
 		}
 
 		public bool UseSolidBrush
@@ -1090,8 +1094,9 @@ namespace PainterBeta
 			this.MinimizeBox = false;
 			this.Name = "ToolSettings";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Tool Box";
+			this.VisibleChanged += new System.EventHandler(this.ToolSettings_VisibleChanged);
 			this.tabControl.ResumeLayout(false);
 			this.tabShapes.ResumeLayout(false);
 			this.tabPen.ResumeLayout(false);
@@ -1137,6 +1142,24 @@ namespace PainterBeta
 			protected override void OnClick(System.EventArgs e)
 			{
 				this.Checked = !this.Checked;
+			}
+		}
+
+		/// <summary>
+		/// Mono does not hide the page that was in view when SelectedIndex changes while the
+		/// dialog is hidden, so each page is selected once on showing (each selection hides the
+		/// page before it) and then the chosen one again.
+		/// </summary>
+		private void ToolSettings_VisibleChanged(object sender, System.EventArgs e)
+		{
+			if (this.Visible)
+			{
+				int page = this.tabControl.SelectedIndex;
+				for (int i = 0; i < this.tabControl.TabCount; i++)
+				{
+					this.tabControl.SelectedIndex = i;
+				}
+				this.tabControl.SelectedIndex = page;
 			}
 		}
 

@@ -103,7 +103,7 @@ namespace PainterBeta
 			this.MinimizeBox = false;
 			this.Name = "about";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "About Grandmommy\'s Finger Painter";
 			this.ResumeLayout(false);
 
