@@ -604,8 +604,7 @@ namespace PainterBeta
 		/// </summary>
 		private void CreateTemp(string temp)
 		{
-			// Mended: under Mono a fixed @"\" reached libgdiplus as part of the file name, so each
-			// temp image was written where Image.FromFile could not find it. Windows still gets "\".
+			// The platform's separator, as libgdiplus takes the name as it is under Mono.
 			TempPath = temp + "Temp" + this.DocId + System.IO.Path.DirectorySeparatorChar;
 			if(!ak.CreateTemp(TempPath))
 			{
@@ -1156,9 +1155,6 @@ namespace PainterBeta
 			{
 				newBmp = new Bitmap(cB, canvas.Width, canvas.Height);
 			}
-			// Mended: cB was never released, so the temp file stayed locked and a later Undo
-			// could not delete it.
-			cB.Dispose();
 			ResetAutoScroll();
 		}
 
