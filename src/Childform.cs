@@ -1245,14 +1245,22 @@ namespace PainterBeta
 
 		public void ImageFlipHorizontal()
 		{
-			curImage.RotateFlip(RotateFlipType.RotateNoneFlipX);
+			// libgdiplus leaves an image that has been drawn on unflipped, so a copy is flipped.
+			Image flipped = (Image)curImage.Clone();
+			flipped.RotateFlip(RotateFlipType.RotateNoneFlipX);
+			CurImageDispose();
+			CurImage = flipped;
 			SaveTempImage();
 			this.IsDirty = true;
 		}
 
 		public void ImageFlipVertical()
 		{
-			curImage.RotateFlip(RotateFlipType.RotateNoneFlipY);
+			// libgdiplus leaves an image that has been drawn on unflipped, so a copy is flipped.
+			Image flipped = (Image)curImage.Clone();
+			flipped.RotateFlip(RotateFlipType.RotateNoneFlipY);
+			CurImageDispose();
+			CurImage = flipped;
 			SaveTempImage();
 			this.IsDirty = true;
 		}
@@ -2813,6 +2821,7 @@ namespace PainterBeta
 			}
 			else
 			{
+				this.Visible = false;
 				this.MdiParent = null;
 				this.Dispose();
 			}

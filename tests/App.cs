@@ -15,15 +15,21 @@ namespace PainterBeta.Tests
 			get { return AppDomain.CurrentDomain.SetupInformation.ApplicationBase; }
 		}
 
+		/// <summary>
+		/// The program's own MyDrawings path: ApplicationBase + "MyDrawings". The test host's
+		/// ApplicationBase has no closing separator, so this differs there from the folder that
+		/// SetMyDrawings checks, Path.Combine(ApplicationBase, "MyDrawings"); Start makes both.
+		/// </summary>
 		public static string MyDrawings
 		{
-			get { return Path.Combine(Dir, "MyDrawings"); }
+			get { return Dir + "MyDrawings"; }
 		}
 
 		/// <summary>Opens the main window, as Main does after the splash screen.</summary>
 		public static ParentForm Start()
 		{
 			Directory.CreateDirectory(MyDrawings);
+			Directory.CreateDirectory(Path.Combine(Dir, "MyDrawings"));
 			ParentForm mom = new ParentForm();
 			mom.Show();
 			Ui.Pump();

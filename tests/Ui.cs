@@ -24,6 +24,7 @@ namespace PainterBeta.Tests
 		static Action work;
 		static Exception failure;
 		static readonly AutoResetEvent done = new AutoResetEvent(false);
+		static volatile bool abandon;
 		static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
 		static readonly HashSet<Form> seen = new HashSet<Form>();
 		public static readonly List<string> Messages = new List<string>();
@@ -63,8 +64,16 @@ namespace PainterBeta.Tests
 		{
 			work = action;
 			ready.Set();
-			Assert.True(done.WaitOne(TimeSpan.FromMinutes(2)), "the UI thread did not finish");
+			bool finished = done.WaitOne(TimeSpan.FromMinutes(2));
+			if (!finished)
+			{
+				// Cancel whatever dialog holds the UI thread, so the next test starts clean.
+				abandon = true;
+				done.WaitOne(TimeSpan.FromSeconds(30));
+				abandon = false;
+			}
 			answers.Clear();
+			Assert.True(finished, "the UI thread did not finish");
 			if (failure != null)
 			{
 				throw new Exception("on the UI thread: " + failure.Message, failure);
@@ -81,7 +90,8 @@ namespace PainterBeta.Tests
 				{
 					return false;
 				}
-				answer(form);
+				// Posted, so an answer that opens another dialog does not hold up this timer.
+				form.BeginInvoke((MethodInvoker)delegate { answer(form); });
 				return true;
 			});
 		}
@@ -90,7 +100,16 @@ namespace PainterBeta.Tests
 		{
 			foreach (Form f in new List<Form>(OpenForms()))
 			{
-				if (!f.Visible || !f.Modal || seen.Contains(f))
+				if (!f.Visible || !f.Modal)
+				{
+					continue;
+				}
+				if (abandon)
+				{
+					f.DialogResult = DialogResult.Cancel;
+					continue;
+				}
+				if (seen.Contains(f))
 				{
 					continue;
 				}
