@@ -1236,7 +1236,12 @@ namespace PainterBeta
 		{
 			// A 90-degree turn swaps width and height, so the canvas is rebuilt. The flips keep
 			// the size and skip TransformCanvas.
-			curImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
+			// libgdiplus corrupts its memory turning a drawn 32bpp RGB bitmap in place, so a copy
+			// is turned.
+			Image turned = (Image)curImage.Clone();
+			turned.RotateFlip(RotateFlipType.Rotate90FlipNone);
+			CurImageDispose();
+			CurImage = turned;
 			TransformCanvas();
 			Refresh();
 			SaveTempImage();

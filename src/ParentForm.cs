@@ -3030,6 +3030,12 @@ namespace PainterBeta
 			float wpix = cf.CurImage.Width;
 			float hpix = cf.CurImage.Height;
 			float wres = cf.CurImage.HorizontalResolution;
+			// libgdiplus reports 0 dpi for a bitmap saved without a resolution, where GDI+ gives
+			// the screen's 96; 0 would never shrink below 8 inches.
+			if (wres <= 0F)
+			{
+				wres = 96F;
+			}
 			SizeF size = ResizeForPrinting(wpix, hpix, wres);
 			try
 			{
