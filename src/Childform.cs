@@ -1150,10 +1150,12 @@ namespace PainterBeta
 
 		private void RefreshBackground()
 		{
-			Image cB = Image.FromFile(CurImageFileName);
 			if(newBmp == null)
 			{
-				newBmp = new Bitmap(cB, canvas.Width, canvas.Height);
+				using(Image cB = Image.FromFile(CurImageFileName))
+				{
+					newBmp = new Bitmap(cB, canvas.Width, canvas.Height);
+				}
 			}
 			ResetAutoScroll();
 		}
@@ -1490,7 +1492,6 @@ namespace PainterBeta
 						{		
 							ClearAllDrawing();
 							this.mom.isPaste = false;
-							this.isDirty = false;
 							this.drawing = false;
 							this.Undo();
 							this.RemoveFromTempArray();
@@ -2013,7 +2014,11 @@ namespace PainterBeta
 			Image copyImage;
 			using(System.IO.FileStream fs = new System.IO.FileStream(mom.copyFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 			{
-				copyImage = Image.FromStream(fs);
+				// An image needs its stream for as long as it is drawn, so it reads from a copy
+				// in memory, which leaves the file free to be deleted.
+				System.IO.MemoryStream ms = new System.IO.MemoryStream();
+				fs.CopyTo(ms);
+				copyImage = Image.FromStream(ms);
 			}
 			try
 			{
@@ -2558,6 +2563,11 @@ namespace PainterBeta
 			System.IO.FileInfo fi = new System.IO.FileInfo(CurImageFileName);
 		 	string ext = fi.Extension;
 			ext = ext.ToLower();
+			// A step after an Undo replaces the steps that Redo would have brought back.
+			if(isUndo)
+			{
+				RemoveFromTempArray();
+			}
             tempFilePath = TempPath + @"temp" + (tempCount + 1) + ext;
 			AddToTempArray(tempFilePath);
 			

@@ -663,8 +663,10 @@ namespace PainterBeta
 			{
 				return curImage;
 			}
-			// The existence check above used the original path, but writing and reloading use the
-			// MyDrawings path.
+			// The existence check above used the original path, but writing uses the MyDrawings
+			// path. A failed write reloads the MyDrawings copy, or the original while there is no
+			// such copy yet.
+			string lastSavedFileName = File.Exists(SetPathToMyDrawings(fileName)) ? SetPathToMyDrawings(fileName) : fileName;
 			fileName = SetPathToMyDrawings(fileName);
 			// There is no .gif case here, so GIF files reach the default message and curImage is
 			// returned unchanged.
@@ -699,7 +701,7 @@ namespace PainterBeta
 							// Reloads the last saved version so the caller gets a usable image
 							// after the failed write. If the file cannot be read, that exception
 							// replaces the original one.
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							// Rethrows so the outer handler shows the message. The new exception
 							// keeps only the message, not the type details or stack.
 							throw new System.Runtime.InteropServices.ExternalException(e.Message);
@@ -710,7 +712,7 @@ namespace PainterBeta
 							{
 								curImage.Dispose();
 							}
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.OutOfMemoryException(g.Message);
 						}
 						catch(Exception s)
@@ -719,7 +721,7 @@ namespace PainterBeta
 							{
 								curImage.Dispose();
 							}
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new Exception(s.Message);
 						}
 						break;
@@ -742,7 +744,7 @@ namespace PainterBeta
 							{
 								curImage.Dispose();
 							}
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.Runtime.InteropServices.ExternalException(e.Message);
 						}
 						catch(System.OutOfMemoryException g)
@@ -751,7 +753,7 @@ namespace PainterBeta
 							{
 								curImage.Dispose();
 							}
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.OutOfMemoryException(g.Message);
 						}
 						catch(Exception s)
@@ -760,7 +762,7 @@ namespace PainterBeta
 							{
 								curImage.Dispose();
 							}
-							curImage = System.Drawing.Image.FromFile(fileName);
+							curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new Exception(s.Message);
 						}
 						break;
@@ -782,7 +784,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.Runtime.InteropServices.ExternalException(e.Message);
 						}
 						catch(System.OutOfMemoryException g)
@@ -790,7 +792,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.OutOfMemoryException(g.Message);
 						}
 						catch(Exception s)
@@ -798,7 +800,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new Exception(s.Message);
 						}
 						break;
@@ -820,7 +822,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.Runtime.InteropServices.ExternalException(e.Message);
 						}
 						catch(System.OutOfMemoryException g)
@@ -828,7 +830,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new System.OutOfMemoryException(g.Message);
 						}
 						catch(Exception s)
@@ -836,7 +838,7 @@ namespace PainterBeta
 						{
 							curImage.Dispose();
 						}
-							 curImage = System.Drawing.Image.FromFile(fileName);
+							 curImage = System.Drawing.Image.FromFile(lastSavedFileName);
 							throw new Exception(s.Message);
 						}
 						break;

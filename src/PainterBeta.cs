@@ -1337,19 +1337,18 @@ namespace PainterBeta
 
 			string myDrawings = System.IO.Path.Combine(appPath,"MyDrawings");
 
-			try
+			// A file that throws is reported and the rest of the list is still deleted. A file
+			// that does not exist does not throw in File.Delete.
+			foreach(string fName in mom.deleteList)
 			{
-				// Deletion stops at the first file that throws. The bare catch then swallows the
-				// error, so the remaining names in the list are not deleted. A file that does not
-				// exist does not throw in File.Delete.
-				foreach(string fName in mom.deleteList)
+				try
 				{
 					System.IO.File.Delete(fName);
 				}
-			}
-			catch
-			{
-
+				catch(Exception e)
+				{
+					Error.Generic(e);
+				}
 			}
 		}
 		

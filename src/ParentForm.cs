@@ -1857,6 +1857,7 @@ namespace PainterBeta
 				{
 					cf.NewBmp.Save(fileNamePath, System.Drawing.Imaging.ImageFormat.Bmp);
 				}
+				filePathAndName = fileNamePath;
 			}
 			catch(System.UnauthorizedAccessException ex)
 			{
@@ -1869,9 +1870,6 @@ namespace PainterBeta
 			catch (Exception ex)
 			{
 				Error.Generic(ex);
-			}
-			{
-				filePathAndName = fileNamePath;
 			}
 			// Reset after every call, so the next canvas is saved as BMP unless GetUserInput sets
 			// the flag again.
@@ -2321,6 +2319,8 @@ namespace PainterBeta
 		private void hsAlpha_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
 		{
 			this.lblAlpha.Text = e.NewValue.ToString();
+			// Scroll comes before Value changes, and SetAlpha reads Value.
+			this.hsAlpha.Value = e.NewValue;
 			SetAlpha(cp.SelectedColor1);
 		}
 
@@ -3053,9 +3053,9 @@ namespace PainterBeta
 		private SizeF ResizeForPrinting(float wpix, float hpix, float w_hRes)
 		{
 			// ppi holds the width in inches (pixels / dpi) and shrinks in 10% steps until it is at
-			// most 8. Example: 2400 x 1800 px at 96 dpi is 25 in; eleven steps give about 7.85 in,
-			// so the size becomes about 753 x 565. An image 8 in wide or less keeps its pixel
-			// size.
+			// most 8. The size is in the printer's hundredths of an inch. Example: 2400 x 1800 px
+			// at 96 dpi is 25 in; eleven steps give about 7.85 in, so the size becomes about
+			// 785 x 589. An image 8 in wide or less keeps its size in inches.
 			float aspr = wpix / hpix;
 			float ppi = wpix / w_hRes;
 
@@ -3065,7 +3065,7 @@ namespace PainterBeta
 				ppi *= .9F;
 			}
 
-			wpix = w_hRes * ppi;
+			wpix = 100F * ppi;
 			hpix = wpix / aspr;
 			SizeF size = new SizeF(wpix, hpix);
 			return size;

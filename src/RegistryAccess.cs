@@ -10,14 +10,15 @@ namespace PainterBeta
 
         public static string GetStringRegistryValue(string key, string defaultValue)
         {
-            // OpenSubKey on Software returns null if it cannot be opened, and the chained call
-            // would then throw NullReferenceException.
-            RegistryKey companyKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, false).OpenSubKey(COMPANY_NAME, false);
+            // OpenSubKey on Software returns null if it cannot be opened, and the OpenSubKey on
+            // it would then throw NullReferenceException.
+            using (RegistryKey softwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, false))
+            using (RegistryKey companyKey = softwareKey.OpenSubKey(COMPANY_NAME, false))
             if (companyKey != null)
             {
                 // Opened writable although only read; a missing application key falls through to
                 // the default.
-                RegistryKey applicationKey = companyKey.OpenSubKey(APPLICATION_NAME, true);
+                using (RegistryKey applicationKey = companyKey.OpenSubKey(APPLICATION_NAME, true))
                 if (applicationKey != null)
                 {
                     // Scanning value names distinguishes an absent value from a present one; the
@@ -37,13 +38,13 @@ namespace PainterBeta
 
         public static void SetStringRegistryValue(string key,string stringValue)
         {
-            RegistryKey swKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, true);
+            using (RegistryKey swKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOFTWARE_KEY, true))
             // CreateSubKey opens the key if it exists, so repeated saves reuse the same company
             // and application keys.
-            RegistryKey companyKey = swKey.CreateSubKey(COMPANY_NAME);
+            using (RegistryKey companyKey = swKey.CreateSubKey(COMPANY_NAME))
             if (companyKey != null)
             {
-                RegistryKey appKey = companyKey.CreateSubKey(APPLICATION_NAME);
+                using (RegistryKey appKey = companyKey.CreateSubKey(APPLICATION_NAME))
                 if (appKey != null)
                 {
                     appKey.SetValue(key, stringValue);

@@ -280,12 +280,15 @@ namespace PainterBeta.Tests
 		{
 			Ui.Run(() =>
 			{
-				Assert.Equal(new Size(200, 150), Printed("PrintSmall.png", 200, 150));
+				// Printer units are hundredths of an inch: 200 x 150 px at 96 dpi is 2.08 x 1.56 in,
+				// and 600 x 300 px at 300 dpi is 2 x 1 in.
+				Assert.Equal(new Size(208, 156), Printed("PrintSmall.png", 200, 150));
+				Assert.Equal(new Size(200, 100), Printed("PrintFine.png", 600, 300, 300));
 
 				// 1200 px at 96 dpi is 12.5 in; cut by tenths until at most 8 in: 7.38 in.
 				Size wide = Printed("PrintWide.png", 1200, 900);
-				Assert.InRange(wide.Width, 708, 709);
-				Assert.InRange(wide.Height, 531, 532);
+				Assert.InRange(wide.Width, 738, 739);
+				Assert.InRange(wide.Height, 553, 554);
 			});
 		}
 
@@ -488,12 +491,17 @@ namespace PainterBeta.Tests
 
 		/// <summary>Opens a red picture (PNG, so it loads at 96 dpi) as a canvas, prints its
 		/// page onto a white sheet as the print system raises the page event, and returns the
-		/// size of the red on the sheet.</summary>
-		static Size Printed(string name, int width, int height)
+		/// size of the red on the sheet. A dpi other than 0 is set on the canvas image, as
+		/// libgdiplus writes no resolution into the files it saves.</summary>
+		static Size Printed(string name, int width, int height, float dpi = 0F)
 		{
 			ParentForm mom = App.Start();
 			mom.NewChild(App.Picture(name, Color.Red, width, height));
 			Ui.Pump();
+			if (dpi > 0F)
+			{
+				((Bitmap)App.Canvas(mom).CurImage).SetResolution(dpi, dpi);
+			}
 			using (Bitmap sheet = new Bitmap(1100, 850))
 			{
 				using (Graphics g = Graphics.FromImage(sheet))

@@ -504,6 +504,15 @@ namespace PainterBeta.Tests
 				Assert.True(Is(Color.Red, Shown(cf, 20, 20)) && Is(Color.Red, Shown(cf, 60, 20)));
 				Assert.False(cf.IsDirty);
 				Assert.False(App.Command(mom, "editUndo").Enabled);
+
+				// A rotation after an Undo replaces the undone shape: nothing to redo, and Undo
+				// goes back to the picture without it.
+				Drag(cf, P(10, 50), P(30, 70));
+				App.Click(mom, "editUndo");
+				App.Click(mom, "imageRotate90");
+				Assert.False(App.Command(mom, "editRedo").Enabled);
+				App.Click(mom, "editUndo");
+				Assert.True(Is(Color.White, Shown(cf, 20, 60)) && Is(Color.Red, Shown(cf, 20, 20)));
 				Close(mom);
 			});
 		}
@@ -640,6 +649,28 @@ namespace PainterBeta.Tests
 				Assert.Equal(new Size(40, 30), SizeOf(expected));
 				Assert.True(Red(App.Pixel(expected, 2, 2)));
 				Assert.True(Is(Color.White, App.Pixel(expected, 15, 2)) && Is(Color.White, App.Pixel(expected, 2, 10)));
+				Close(mom);
+			});
+		}
+
+		/// <summary>Refusing the crop selection leaves earlier changes still to be saved.</summary>
+		[Fact]
+		public void RefusedCropKeepsTheCanvasChanged()
+		{
+			Ui.Run(() =>
+			{
+				ParentForm mom = App.Start();
+				ChildForm cf = Open(mom, "cropNo");
+				Swatch(mom, "b1");
+				Tool(mom, "radioRectangle", true);
+				Drag(cf, P(10, 10), P(30, 30));
+				Ui.Expect<Message>(m => m.DialogResult = DialogResult.OK);
+				App.Click(mom, "menuImageCrop");
+				Ui.Expect<Message>(m => m.DialogResult = DialogResult.No);
+				Drag(cf, P(40, 5), P(80, 35));
+				Ui.Pump();
+				Assert.True(cf.IsDirty);
+				Assert.True(Is(Color.Red, Shown(cf, 20, 20)) && Is(Color.White, Shown(cf, 40, 20)));
 				Close(mom);
 			});
 		}

@@ -169,6 +169,22 @@ namespace PainterBeta.Tests
 				Assert.Equal(new Size(80, 120), SizeOf(path));
 				Assert.Equal(Color.Red.ToArgb(), App.Pixel(path, 40, 60).ToArgb());
 				Assert.False(App.Canvas(mom).IsDirty);
+
+				// A picture from outside MyDrawings is saved as a MyDrawings copy; when that
+				// write fails, the canvas goes back to the picture as it was.
+				string outside = Path.Combine(Path.GetTempPath(), "tfOutside.png");
+				string blocked = Path.Combine(App.MyDrawings, "tfOutside.png");
+				MakePicture(outside, Color.Blue);
+				Directory.CreateDirectory(blocked);
+				mom.NewChild(outside);
+				Ui.Pump();
+				App.Click(mom, "imageRotate90");
+				Ui.Messages.Clear();
+				App.Click(mom, "saveWork");
+				Directory.Delete(blocked);
+				Assert.Single(Ui.Messages);
+				Assert.Equal(new Size(30, 20), App.Canvas(mom).CurImage.Size);
+				Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)App.Canvas(mom).CurImage).GetPixel(5, 5).ToArgb());
 				App.Stop(mom);
 			});
 		}
