@@ -169,8 +169,8 @@ namespace PainterBeta
 		#endregion
 		#region save
 		/// <summary>
-		/// Returns the chosen file name on success, filePath on an exception, and the MyDrawings
-		/// path when the dialog is cancelled or the extension is unknown. curImage is disposed
+		/// Returns the chosen file name on success, filePath on an exception, and an empty string
+		/// when the dialog is cancelled or the extension is unknown. curImage is disposed
 		/// whenever drawing succeeds, so the caller must not use it afterwards.
 		/// </summary>
 		public string SaveImageAsType(string filePath, System.Drawing.Image curImage, int imgWidth, int imgHeight)
@@ -183,6 +183,8 @@ namespace PainterBeta
 			sfdlg.InitialDirectory = @defaultFolder;
 			sfdlg.RestoreDirectory = true;
 			sfdlg.FileName = newPath;
+			// Empty unless a file is written, so the caller keeps the canvas and its changes.
+			newPath = "";
 			sfdlg.CreatePrompt = true;
 			sfdlg.OverwritePrompt = true;
 			mom.PeedyHelp3("You can save the new image with it's default name, or you can type a new name for it!");

@@ -200,6 +200,12 @@ namespace PainterBeta.Tests
 				ParentForm mom = App.Start();
 				mom.NewChild(path);
 				App.Click(mom, "imageRotate90");
+				// Cancel keeps the canvas with its changes.
+				ChildForm changed = App.Canvas(mom);
+				Ui.Expect<Form>(f => CancelFileDialog(f));
+				App.Click(mom, "saveDifferent");
+				Assert.Same(changed, App.Canvas(mom));
+				Assert.True(changed.IsDirty);
 				Ui.Expect<Form>(f => TypeFileName(f, copy));
 				App.Click(mom, "saveDifferent");
 
@@ -625,7 +631,17 @@ namespace PainterBeta.Tests
 		{
 			FileDialog dlg = (FileDialog)Ui.Get<CommonDialog>(f, "owner");
 			Ui.Get<ComboBox>(dlg, "fileNameComboBox").Text = name;
-			Button save = Ui.Get<Button>(dlg, "openSaveButton");
+			ClickUntilClosed(f, Ui.Get<Button>(dlg, "openSaveButton"));
+		}
+
+		/// <summary>Clicks Cancel in Mono's file dialog, in the same way.</summary>
+		static void CancelFileDialog(Form f)
+		{
+			ClickUntilClosed(f, Ui.Get<Button>(Ui.Get<CommonDialog>(f, "owner"), "cancelButton"));
+		}
+
+		static void ClickUntilClosed(Form f, Button save)
+		{
 			int clicks = 0;
 			Timer t = new Timer();
 			t.Interval = 300;
