@@ -59,7 +59,9 @@ namespace PainterBeta
 					Message m = new Message();
 					m.Setup("Picture type not convertable.. you can only open PNG, JPG or GIF", false);
 					m.ShowDialog();
-					this.Close();
+					// Closed once loaded: closing before the handle exists would dispose the form
+					// under the caller's Show or ShowDialog.
+					this.Load += delegate { this.Close(); };
 				}
 			}
 		}
@@ -74,6 +76,10 @@ namespace PainterBeta
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(pictureBoxFile.Image != null)
+				{
+					pictureBoxFile.Image.Dispose();
 				}
 			}
 			base.Dispose( disposing );
@@ -206,7 +212,8 @@ namespace PainterBeta
 			FileName = labelFilePath.Text;
 			FileNameExt = System.IO.Path.GetExtension(FileName);
 
-			// The Bitmap keeps the source file open for as long as pictureBoxFile holds it.
+			// The Bitmap keeps the source file open for as long as pictureBoxFile holds it; Dispose
+			// releases it.
 			Bitmap bkgd = new Bitmap(FileName);
 			Rectangle rect = new Rectangle(bkgd.Width, bkgd.Height, bkgd.Width, bkgd.Height);
 			pictureBoxFile.Image = bkgd;
@@ -276,12 +283,14 @@ namespace PainterBeta
 			String testOS = System.Environment.OSVersion.ToString();
 			if (testOS.Length >= 12)
 			{
-				String testString = testOS.Substring(11, 1);
+				// The string begins with the vendor and product name, as in "Microsoft Windows NT
+				// 5.1.2600 Service Pack 2", so the version and service pack are read from their fields.
+				String testString = (System.Environment.OSVersion.Platform == PlatformID.Win32NT) ? System.Environment.OSVersion.Version.Major.ToString() : "";
 				if (testString == "5")
 				{
 					PainterBeta.ParentForm.parentWindow.PeedySpeak("Windows XP, Service Pack 2 is installed.");
-					testString = testOS.Substring(25, 1);
-					if (testString == "2")
+					testString = System.Environment.OSVersion.ServicePack;
+					if (testString == "Service Pack 2")
 					{
 						return;
 					}

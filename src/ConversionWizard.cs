@@ -334,14 +334,15 @@ namespace PainterBeta
 			lblPrimaryImage.Text = priFileName;
 			lblSecondaryImage.Text = "Ready!";
 			// priImage is the source passed to the conversions; the picture box gets a separate
-			// image decoded from a stream.
+			// image decoded from a copy of the file in memory, since an image reads its stream for
+			// as long as it lives and fs1 closes below.
 			priImage = Image.FromFile(priFilePath);
 			imgWidth = priImage.Width;
 			imgHeight = priImage.Height;
 			SizePriPictureBox();
 			using (FileStream fs1 = new FileStream(priFilePath, FileMode.Open, FileAccess.Read))
 			{
-				priPicture.Image = Image.FromStream(fs1);
+				priPicture.Image = Image.FromStream(new MemoryStream(new BinaryReader(fs1).ReadBytes((int)fs1.Length)));
 				isLoaded = true;
 			}
 			if(isLoaded)
@@ -400,7 +401,7 @@ namespace PainterBeta
 				bool isLoaded = false;
 				using (FileStream fs2 = new FileStream(secFilePath, FileMode.Open, FileAccess.Read))
 				{
-					secPicture.Image = Image.FromStream(fs2);
+					secPicture.Image = Image.FromStream(new MemoryStream(new BinaryReader(fs2).ReadBytes((int)fs2.Length)));
 					isLoaded = true;
 				}
 				if(isLoaded)
@@ -621,10 +622,19 @@ namespace PainterBeta
 			{
 				if(priImage != null)
 				{
-					// The box is cleared first so it never paints a disposed image.
+					// The box is cleared first so it never paints a disposed image; then its preview
+					// and the source are disposed.
+					Image preview = priPicture.Image;
 					priPicture.Image = null;
+					preview.Dispose();
 					priImage.Dispose();
 					priImage = null;
+				}
+				if(secPicture.Image != null)
+				{
+					Image secPreview = secPicture.Image;
+					secPicture.Image = null;
+					secPreview.Dispose();
 				}
 				if(secImage != null)
 				{

@@ -294,8 +294,12 @@ namespace PainterBeta
 				{
 					errMess = "An unknown error occurred.";
 				}
-				MessageBox.Show(errMess, APPERRORTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.Close();
+				// Shown and closed on the UI thread, as this callback runs on the worker thread.
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					MessageBox.Show(errMess, APPERRORTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.Close();
+				}));
 			}
 		}
 
@@ -369,9 +373,9 @@ namespace PainterBeta
 			{
 				// xmlStream is a write-only stream...need to create a read version of stream
 				byte[] buffer;
-				// GetBuffer still returns the written bytes after a MemoryStream has been closed,
-				// so they are reread through a fresh stream.
-				buffer = xmlStream.GetBuffer();
+				// ToArray still returns the written bytes, and only those, after a MemoryStream has
+				// been closed, so they are reread through a fresh stream.
+				buffer = xmlStream.ToArray();
 				xmlStream = new MemoryStream(buffer);
 			} 
 			

@@ -162,10 +162,14 @@ namespace PainterBeta
 		private delegate void DirNotFoundError(DirectoryNotFoundException e);
 		private delegate void MemoryError(OutOfMemoryException e);
 		private delegate void DirError(Exception e);
+		private delegate void AddThumbnail(Image img);
 
 		private void LoadArrays()
 		{
 			object[] args;
+			// Emptied first, so a folder that can't be listed shows no pictures and the load still
+			// finishes.
+			jpgs = jpegs = bmps = pngs = gifs = new string[0];
 			try
 			{
 				jpgs = Directory.GetFiles(FolderName, "*.jpg");
@@ -303,10 +307,21 @@ namespace PainterBeta
 				while(ImagesListIndex <= StopThumbs)
 				{		
 					file = imageFullNames[ImagesListIndex].ToString();
-					Image img = Image.FromFile(file);
+					Image img;
+					try
+					{
+						img = Image.FromFile(file);
+					}
+					catch(Exception)
+					{
+						// A picture that can't be read gets a blank thumbnail, so it keeps its place
+						// and the pictures after it still load.
+						img = new Bitmap(80, 80);
+					}
 					// The 80 by 80 size matches imagesList.ImageSize set in Setup.
 					Image imgSmall = img.GetThumbnailImage(80, 80, tnCallBack, IntPtr.Zero);
-					imagesList.Images.Add(imgSmall);
+					// Added on the UI thread, which paints from the list.
+					BeginInvoke(new AddThumbnail(imagesList.Images.Add), new object[]{imgSmall});
 					// Image.FromFile keeps the source file open until the image is disposed.
 					// imagesList keeps imgSmall.
 					img.Dispose();
@@ -338,7 +353,7 @@ namespace PainterBeta
 			}
 			// Queued after the loop whether or not an exception was caught, so the wait cursor is
 			// always reset.
-			BeginInvoke(new EventHandler(this.UpdateUI), args);
+			BeginInvoke(new EventHandler(this.UpdateUI), new object[]{this, EventArgs.Empty});
 		}
 
 		private void UpdateLV(Object o, EventArgs p)

@@ -411,7 +411,9 @@ namespace PainterBeta
             //Update
             lblSelectedFolder.Text = treeFolderView.SelectedNode.FullPath.ToString();
             //Used when getting file names assigns a new Folder for files
-            FolderName = Path.Combine(appPath, lblSelectedFolder.Text.ToString());
+            // The tree's "\" separators become the platform's, since the picture loader takes the
+            // path as it is.
+            FolderName = Path.Combine(appPath, lblSelectedFolder.Text.ToString().Replace('\\', Path.DirectorySeparatorChar));
             //don't allow changes while loading
             treeFolderView.Enabled = false;
 
@@ -463,6 +465,9 @@ namespace PainterBeta
             Application.DoEvents();
             //populate string arrays with contents of directory
             object[] o;
+            // Emptied first, so a folder that can't be listed shows no pictures, not the last
+            // folder's, and the load still finishes.
+            jpgs = jpegs = bmps = pngs = gifs = new string[0];
 
             try
             {
@@ -640,10 +645,21 @@ namespace PainterBeta
                 while ( ImagesListIndex <= StopThumbs)
                 {
                     x = imageFullNames[ImagesListIndex].ToString();
-                    Image im1 = Image.FromFile(x);
+                    Image im1;
+                    try
+                    {
+                        im1 = Image.FromFile(x);
+                    }
+                    catch (Exception)
+                    {
+                        // A picture that can't be read gets a blank thumbnail, so it keeps its
+                        // place and the pictures after it still load.
+                        im1 = new Bitmap(80, 80);
+                    }
                     // Size matches imagesList.ImageSize, 80 by 80.
                     Image im2 = im1.GetThumbnailImage(80, 80, tnCallBack, (IntPtr)0); 
-                    imagesList.Images.Add(im2);
+                    // Added on the form's thread, which paints from the list.
+                    BeginInvoke(new AddThumbnail(imagesList.Images.Add), new object[] {im2});
                     // im1 is disposed once the thumbnail has been added; imagesList keeps im2.
                     im1.Dispose();
                     ThumbCount += 1;
@@ -681,7 +697,7 @@ namespace PainterBeta
             {
                 // Posted on success and on every caught error alike. It restores the cursor and
                 // re-enables the tree that ResetTreeviewAfterSelect disabled.
-                BeginInvoke(new EventHandler(UpdateUI), o);
+                BeginInvoke(new EventHandler(UpdateUI), new object[] { this, EventArgs.Empty });
             }
         }
 
@@ -735,10 +751,13 @@ namespace PainterBeta
             //01202005 - set flag up on Explorer reset to fix recursive hidden directory inserts
             if (!parentCleared)parentNode.Nodes.Clear();
             parentCleared = true;
-            string[] myArray = Directory.GetDirectories(topFolderPath);
+            string[] myArray;
 
             try
             {
+                // Listed inside the try, so a missing or unreadable folder is reported here and
+                // its sibling folders still load.
+                myArray = Directory.GetDirectories(topFolderPath);
                 //create a new node for each directory
                 if ( myArray.Length != 0 )
                 {
@@ -791,6 +810,7 @@ namespace PainterBeta
         }
 
         private delegate void MemoryError(System.OutOfMemoryException e);
+        private delegate void AddThumbnail(Image img);
         private void MemoryGone (System.OutOfMemoryException e)
         {
             Error.OutOfMemory(e);

@@ -371,11 +371,12 @@ namespace PainterBeta
 		}
 
 		/// <summary>
-		/// Activated fires each time this window regains focus, so the introduction replays every
-		/// time. Helper errors are swallowed.
+		/// Activated fires each time this window regains focus, so the handler unhooks itself and
+		/// the introduction plays only on the first. Helper errors are swallowed.
 		/// </summary>
 		private void TestPeedy_Activated(object sender, System.EventArgs e)
 		{
+			this.Activated -= new System.EventHandler(this.TestPeedy_Activated);
 			try
 			{
 				peedy.Play("Explain");
@@ -401,8 +402,8 @@ namespace PainterBeta
 		{
 			try
 			{
-				// No selection throws here and is swallowed by the catch, as in btnStart_Click.
-				string wav = listWavs.SelectedItem.ToString();
+				// No selection gives an empty name, which falls through to the prompt below.
+				string wav = Convert.ToString(listWavs.SelectedItem);
 				if (wav == "Problem")
 					peedy.Problem();
 				else if (wav == "Laugh")
@@ -467,14 +468,13 @@ namespace PainterBeta
 		}
 
 		/// <summary>
-		/// The test needs major above 4 and minor above 0, so 5.1 passes, 6.0 fails and 6.1 passes.
-		/// The single &amp; evaluates all three parts, so File.Exists always runs.
+		/// The test needs version 5.1 (XP) or later, so 5.0 fails and 5.1, 6.0 and 6.1 pass.
+		/// The single &amp; evaluates both parts, so File.Exists always runs.
 		/// </summary>
 		private void TestPeedy_Load(object sender, System.EventArgs e)
 		{
 			// change buttons to flat style if running under WinXP
-			if ((Environment.OSVersion.Version.Major > 4) 
-				& (Environment.OSVersion.Version.Minor > 0) 
+			if ((Environment.OSVersion.Version >= new Version(5, 1))
 				& File.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				// set flat buttons at top level

@@ -404,6 +404,44 @@ namespace PainterBeta.Tests
 			});
 		}
 
+		[Fact]
+		public void ImagePropertiesWithoutItsTagFileSaysSoAndCloses()
+		{
+			Ui.Run(() =>
+			{
+				ParentForm mom = App.Start();
+				mom.NewChild(Photo("Camera.jpg", "Zebra Cameras", "Alpha 9"));
+				string tags = Path.Combine(App.Dir, "PhotoTags.xml");
+				File.Move(tags, tags + ".away");
+				try
+				{
+					// the error box is answered on the thread it runs on, which must be this one
+					System.Threading.Thread shownOn = null;
+					string title = null;
+					Ui.Expect<Form>(f =>
+					{
+						shownOn = System.Threading.Thread.CurrentThread;
+						title = f.Text;
+						f.DialogResult = DialogResult.OK;
+					});
+					App.Click(mom, "imageProperties");
+					ImageProperties props = Ui.Get<ImageProperties>(mom, "imgProp");
+					for (int i = 0; i < 100 && !props.IsDisposed; i++)
+					{
+						Ui.Pump(50);
+					}
+					Assert.True(props.IsDisposed);
+					Assert.Equal("Image Properties Error", title);
+					Assert.Same(System.Threading.Thread.CurrentThread, shownOn);
+				}
+				finally
+				{
+					File.Move(tags + ".away", tags);
+				}
+				App.Stop(mom);
+			});
+		}
+
 		#region helpers
 		/// <summary>What Peedy says (the Agent stand-in writes each line to standard output)
 		/// while the action runs and until a line containing text shows.</summary>

@@ -122,6 +122,92 @@ namespace PainterBeta.Tests
 		}
 
 		[Fact]
+		public void OpenImageShowsNoPicturesForAFolderThatHasGone()
+		{
+			Ui.Run(() =>
+			{
+				Clean();
+				App.Picture("tfGoneRed.png", Color.Red);
+				string gone = Path.Combine(App.MyDrawings, "tfGone");
+				Directory.CreateDirectory(gone);
+				string[] shown = null;
+				ParentForm mom = App.Start();
+				Ui.Messages.Clear();
+				Ui.Expect<OpenFile>(f => When(f, () => Listed(f, "tfGoneRed.png"), () =>
+				{
+					Directory.Delete(gone);
+					ClickFolder(f, "tfGone");
+					When(f, () => Listed(f) && Ui.Get<TreeView>(f, "treeFolderView").Enabled, () =>
+					{
+						shown = Ui.Get<ListView>(f, "listView").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+						Ui.Get<Button>(f, "btnCancel").PerformClick();
+					});
+				}));
+				App.Click(mom, "fileOpenImage");
+
+				Assert.Empty(shown);
+				Assert.Contains(Ui.Messages, m => m.Contains("tfGone"));
+				App.Stop(mom);
+			});
+		}
+
+		[Fact]
+		public void OpenImageOpensAPictureFromASubfolder()
+		{
+			Ui.Run(() =>
+			{
+				Clean();
+				string sub = Path.Combine(App.MyDrawings, "tfSub");
+				Directory.CreateDirectory(sub);
+				MakePicture(Path.Combine(sub, "tfSubGreen.png"), Color.Green);
+				ParentForm mom = App.Start();
+				Ui.Expect<OpenFile>(f => When(f, () => Listed(f), () =>
+				{
+					ClickFolder(f, "tfSub");
+					When(f, () => Listed(f, "tfSubGreen.png") && Ui.Get<TreeView>(f, "treeFolderView").Enabled, () =>
+					{
+						Tick(f, "tfSubGreen.png");
+						Ui.Get<Button>(f, "btnOpen").PerformClick();
+					});
+				}));
+				App.Click(mom, "fileOpenImage");
+
+				Assert.Single(mom.MdiChildren);
+				Assert.Equal(Color.Green.ToArgb(), ((Bitmap)App.Canvas(mom).CurImage).GetPixel(3, 3).ToArgb());
+				App.Stop(mom);
+				Directory.Delete(sub, true);
+			});
+		}
+
+		[Fact]
+		public void OpenImageStillOpensWhenMyDrawingsIsMissing()
+		{
+			Ui.Run(() =>
+			{
+				ParentForm mom = App.Start();
+				string away = App.MyDrawings + "Away";
+				Directory.Move(App.MyDrawings, away);
+				bool finished = false;
+				try
+				{
+					Ui.Expect<OpenFile>(f => When(f, () => Listed(f), () =>
+					{
+						finished = true;
+						Ui.Get<Button>(f, "btnCancel").PerformClick();
+					}));
+					App.Click(mom, "fileOpenImage");
+				}
+				finally
+				{
+					Directory.Move(away, App.MyDrawings);
+				}
+				Assert.True(finished);
+				Assert.Empty(mom.MdiChildren);
+				App.Stop(mom);
+			});
+		}
+
+		[Fact]
 		public void BrowseAndImportCopiesTheTickedPicturesIntoMyDrawings()
 		{
 			Ui.Run(() =>
@@ -131,10 +217,14 @@ namespace PainterBeta.Tests
 				Directory.CreateDirectory(source);
 				MakePicture(Path.Combine(source, "tfImpA.png"), Color.Red);
 				MakePicture(Path.Combine(source, "tfImpB.bmp"), Color.Blue);
+				// one that can't be read, listed first: it gets a blank thumbnail and the rest still load
+				File.WriteAllText(Path.Combine(source, "tfImp0.png"), "not a picture");
+				int thumbs = 0;
 				ParentForm mom = App.Start();
 				Ui.Expect<Form>(f => ChooseFolder(f, source));
-				Ui.Expect<ImportImage>(f => When(f, () => Listed(f, "tfImpA.png", "tfImpB.bmp"), () =>
+				Ui.Expect<ImportImage>(f => When(f, () => Listed(f, "tfImp0.png", "tfImpA.png", "tfImpB.bmp"), () =>
 				{
+					thumbs = Ui.Get<ImageList>(f, "imagesList").Images.Count;
 					Tick(f, "tfImpA.png");
 					Ui.Get<Button>(f, "btnGetSelections").PerformClick();
 					Ui.Get<Button>(f, "btnOK").PerformClick();
@@ -144,6 +234,7 @@ namespace PainterBeta.Tests
 				App.Click(mom, "browseImport");
 
 				string copy = Path.Combine(App.MyDrawings, "tfImpA.png");
+				Assert.Equal(3, thumbs);
 				Assert.True(File.Exists(copy));
 				Assert.Equal(File.ReadAllBytes(Path.Combine(source, "tfImpA.png")), File.ReadAllBytes(copy));
 				Assert.False(File.Exists(Path.Combine(App.MyDrawings, "tfImpB.bmp")));
@@ -595,6 +686,15 @@ namespace PainterBeta.Tests
 			{
 				i.Checked = names.Contains(i.Text);
 			}
+		}
+
+		/// <summary>Clicks the folder of this name under the top one in the dialog's tree.</summary>
+		static void ClickFolder(Form f, string name)
+		{
+			TreeView tree = Ui.Get<TreeView>(f, "treeFolderView");
+			TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+			tree.SelectedNode = node;
+			Ui.Call(tree, "OnAfterSelect", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
 		}
 
 		/// <summary>Answers the next Open dialog by ticking these pictures and clicking Open.</summary>
