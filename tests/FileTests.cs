@@ -401,6 +401,24 @@ namespace PainterBeta.Tests
 		}
 
 		[Fact]
+		public void SimpleConversionWizardTurnsAwayAPictureItCantConvertAndStillShows()
+		{
+			Ui.Run(() =>
+			{
+				Clean();
+				string bmp = App.Picture("tfSimple.bmp", Color.Red);
+				ParentForm mom = App.Start();
+				Ui.Messages.Clear();
+				SimpleConversionWizard wiz = new SimpleConversionWizard(bmp);
+				Assert.Contains(Ui.Messages, m => m.Contains("not convertable"));
+				wiz.ShowDialog();
+				Assert.False(wiz.Visible);
+				wiz.Dispose();
+				App.Stop(mom);
+			});
+		}
+
+		[Fact]
 		public void DeleteDrawingRemovesTheFileAndTheCanvas()
 		{
 			Ui.Run(() =>
